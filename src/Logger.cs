@@ -1,0 +1,58 @@
+using System;
+using System.Configuration;
+using System.IO;
+
+namespace Velbeza.Shared
+{
+    public class Logger
+    {
+        public static bool enableLogging = false;
+
+
+        public static bool EnableLogging
+        {
+            set { 
+                   enableLogging = value; 
+                }
+        }
+
+        public static string dateStamp()
+        {
+            DateTime nowTime = DateTime.Now;
+            return nowTime.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + ": ";
+        }
+
+
+        public static void Debug(string msg)
+        {
+            try
+            {
+                if (!enableLogging)
+                    return;
+
+                object o = ConfigurationSettings.AppSettings["LogLevel"];
+                if (o != null)
+                {
+                    String LogLevel = o.ToString();
+
+                    if (LogLevel.Equals("debug", StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        string logFileName = Config.AppDataPath + "ClientLog.txt";
+                        StreamWriter fw = new StreamWriter(logFileName, true); // append
+
+                        fw.WriteLine(dateStamp() + msg);
+                        fw.Flush();
+                        fw.Close();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                SysUtils.EventLogger(e.ToString());
+            }
+        }
+
+
+    }
+
+}
