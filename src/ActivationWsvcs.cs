@@ -263,7 +263,7 @@ namespace Velbeza.Shared
 				case ErrorCode.INSERT_USER_FAILED_CODE:
 					return WsvcStrings.INSERT_USER_FAILED_CODE;
 				case ErrorCode.REFERENCEID_DOES_NOT_EXIST_CODE:
-					return WsvcStrings.REFERENCEID_EXISTS_CODE;
+					return WsvcStrings.REFERENCEID_DOES_NOT_EXIST_CODE;
 				case ErrorCode.GET_SERVICEID_FAILED_CODE:
 					return WsvcStrings.GET_SERVICEID_FAILED_CODE;
 				case ErrorCode.WS_AUTH_FAILED:

@@ -4,6 +4,34 @@ using System.Security.Principal;
 namespace Velbeza.Shared
 {
     /// <summary>
+    /// The kind of run a BackupManager performs or reports in OnComplete.
+    /// </summary>
+    public enum BackupType
+    {
+        Scheduled,
+        Manual,
+        Restore,
+        RestoreAll,
+        RestoreCat,
+        RestoreFile
+    }
+
+    /// <summary>
+    /// Status codes returned by RunBackupThread, RunScanThread and RunRestoreThread.
+    /// </summary>
+    public enum BackupManagerErrors : uint
+    {
+        STATUS_GENERAL_SUCCESS = 0,
+        STATUS_BACKUP_OR_RESTORE_ALREADY_RUNNING = 1,
+        BUENG_ERROR = BuEngError.NonMicrosoftBit
+    }
+
+    /// <summary>
+    /// Raised when a backup or restore ends, with the engine's code and its text.
+    /// </summary>
+    public delegate void CompleteDelegate(uint returnCode, string message, BackupType type, long newOrChangedFileCount);
+
+    /// <summary>
     /// Result of one scan, built when the engine's rule statistics return. Its values are fixed at
     /// construction and exposed read-only.
     /// </summary>
