@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Installs what this machine lacks, builds the library, the stand-ins and the tests, and runs
+# every test. Run from a fresh clone: bash build-and-test.sh
+set -euo pipefail
+cd "$(dirname "$0")"
+
+packages="mono-devel libmono-system-web-services4.0-cil libmono-system-management4.0-cil
+  libmono-system-windows-forms4.0-cil gcc libx11-dev xvfb xauth"
+missing=""
+for p in $packages; do
+  dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+done
+if [ -n "$missing" ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
+fi
+
+export MONO_IOMAP=all
+dotnet build tests -nologo -v q
+dotnet test tests --no-build -nologo
