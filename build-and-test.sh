@@ -15,6 +15,8 @@ if [ -n "$missing" ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
 fi
 
+gcc -shared -fPIC -O2 -o stubs/olbeng/libOlbEng.so stubs/olbeng/olbeng.c
+
 export MONO_IOMAP=all
 dotnet build tests -nologo -v q
 dotnet test tests --no-build -nologo

@@ -916,9 +916,10 @@ namespace Velbeza.Shared
             }
             set
             {
-                // Stored with the current culture's ToString. The event is raised synchronously on
-                // the calling thread, which inside RunBackup is the backup thread.
-                OlbEngine.SetKeyValue("Schedule", "NextScheduledBackup", value.ToString());
+                // Stored in the round-trip format, so that DateTime.MaxValue (disabled) reads back
+                // as MaxValue. The event is raised synchronously on the calling thread, which
+                // inside RunBackup is the backup thread.
+                OlbEngine.SetKeyValue("Schedule", "NextScheduledBackup", value.ToString("o"));
                 if (OnNextScheduledBackupChanged != null)
                 {
                     NextScheduledBackupChangedEventArgs arg = new NextScheduledBackupChangedEventArgs(value);

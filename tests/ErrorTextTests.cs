@@ -3,6 +3,11 @@ using Xunit;
 
 public class ErrorTextTests
 {
+    public ErrorTextTests()
+    {
+        TestSetup.FreshEngine();
+    }
+
     [Fact]
     public void GetStringReadsTheProductTableAndTheSystemText()
     {
