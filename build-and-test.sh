@@ -19,4 +19,5 @@ gcc -shared -fPIC -O2 -o stubs/olbeng/libOlbEng.so stubs/olbeng/olbeng.c
 
 export MONO_IOMAP=all
 dotnet build tests -nologo -v q
+dotnet build examples/Example -nologo -v q
 dotnet test tests --no-build -nologo
