@@ -16,6 +16,7 @@ if [ -n "$missing" ]; then
 fi
 
 gcc -shared -fPIC -O2 -o stubs/olbeng/libOlbEng.so stubs/olbeng/olbeng.c
+mcs -nologo -out:stubs/wsvc/WsvcStub.exe stubs/wsvc/WsvcStub.cs -r:System.Xml
 
 export MONO_IOMAP=all
 dotnet build tests -nologo -v q

@@ -34,11 +34,13 @@ public static class TestSetup
             "DoubleUpInstallerPath", Root + "DoubleUpInstaller.exe",
             "ModulePath", Root + "modules",
             "WsvcUrl", "http://127.0.0.1:" + Port + "/uswsvc/Service.asmx",
-            "StatsUrl", "http://127.0.0.1:" + Port + "/stats");
+            "StatsUrl", "http://127.0.0.1:" + Port + "/stats",
+            "RalvaTo_com_backup_wsvcsolvimex_Service", "http://127.0.0.1:" + Port + "/wsvcsolvimex/Service.asmx");
     }
 
     /// <summary>
-    /// Writes the pairs into the tests' app config, and into the copy System.Web reads under Mono.
+    /// Writes the pairs into the tests' app settings (or application settings), in the app config
+    /// and in the copy System.Web reads under Mono.
     /// </summary>
     static void SetAppSettings(params string[] pairs)
     {
@@ -50,6 +52,12 @@ public static class TestSetup
             XmlNode appSettings = doc.SelectSingleNode("/configuration/appSettings");
             for (int i = 0; i < pairs.Length; i += 2)
             {
+                XmlNode setting = doc.SelectSingleNode("//setting[@name='" + pairs[i] + "']/value");
+                if (setting != null)
+                {
+                    setting.InnerText = pairs[i + 1];
+                    continue;
+                }
                 XmlElement add = (XmlElement)appSettings.SelectSingleNode("add[@key='" + pairs[i] + "']");
                 if (add == null)
                 {
