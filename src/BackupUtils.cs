@@ -79,7 +79,7 @@ namespace Velbeza.Shared
             try
             {
                 Process process =
-                    Process.Start(Config.ModulePath + "\\" + Config.UpdaterExe, strParam);
+                    Process.Start(Path.Combine(Config.ModulePath, Config.UpdaterExe), strParam);
             }
             catch
             {

@@ -1,8 +1,5 @@
 using System;
-using System.Configuration;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using Velbeza.Shared;
@@ -12,73 +9,49 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Points the app settings at a temporary folder of this run and at a free port of 127.0.0.1
-/// (before anything reads them), and gives each test a fresh engine: no settings, no rules and
-/// an empty store.
+/// Empties the folder that the tests' app config puts every folder in, and gives each test a
+/// fresh engine: no settings, no rules and an empty store.
 /// </summary>
 public static class TestSetup
 {
-    public static readonly string Root = Path.Combine(Path.GetTempPath(), "velbeza-tests-" + Guid.NewGuid().ToString("N")) + "/";
-    public static readonly int Port = FreePort();
+    public static readonly string Root = "/tmp/velbeza-tests/";
+    public static readonly int Port = new Uri(Config.WsvcUrl).Port;
     public static string Store;
 
     static TestSetup()
     {
+        if (Directory.Exists(Root))
+        {
+            Directory.Delete(Root, true);
+        }
         Directory.CreateDirectory(Root);
-        SetAppSettings(
-            "AppDataPath", Root + "appdata/",
-            "UserFolderPath", Root + "user/",
-            "OldAppDataPath", Root + "old/",
-            "OldAppWorkDataPath", Root + "old/work/",
-            "AutoUpdaterInstallerPath", Root + "AutoUpdaterInstaller.exe",
-            "DoubleUpInstallerPath", Root + "DoubleUpInstaller.exe",
-            "ModulePath", Root + "modules",
-            "WsvcUrl", "http://127.0.0.1:" + Port + "/uswsvc/Service.asmx",
-            "StatsUrl", "http://127.0.0.1:" + Port + "/stats",
-            "RalvaTo_com_backup_wsvcsolvimex_Service", "http://127.0.0.1:" + Port + "/wsvcsolvimex/Service.asmx");
     }
 
     /// <summary>
-    /// Writes the pairs into the tests' app settings (or application settings), in the app config
-    /// and in the copy System.Web reads under Mono.
+    /// Makes an object of type T in a new AppDomain whose app settings are the tests' with the
+    /// pairs changed. The app settings are read once in an AppDomain (and, under Mono, once a
+    /// web-service proxy is built, taken over by System.Web), so a setting that a test changes is
+    /// read in another.
     /// </summary>
-    static void SetAppSettings(params string[] pairs)
+    public static T InDomainWith<T>(params string[] pairs) where T : MarshalByRefObject
     {
-        string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-        foreach (string file in new string[] { config, Path.Combine(Path.GetDirectoryName(config), "System.Web.dll.config") })
+        XmlDocument doc = new XmlDocument();
+        doc.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+        XmlNode appSettings = doc.SelectSingleNode("/configuration/appSettings");
+        for (int i = 0; i < pairs.Length; i += 2)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(file);
-            XmlNode appSettings = doc.SelectSingleNode("/configuration/appSettings");
-            for (int i = 0; i < pairs.Length; i += 2)
-            {
-                XmlNode setting = doc.SelectSingleNode("//setting[@name='" + pairs[i] + "']/value");
-                if (setting != null)
-                {
-                    setting.InnerText = pairs[i + 1];
-                    continue;
-                }
-                XmlElement add = (XmlElement)appSettings.SelectSingleNode("add[@key='" + pairs[i] + "']");
-                if (add == null)
-                {
-                    add = doc.CreateElement("add");
-                    add.SetAttribute("key", pairs[i]);
-                    appSettings.AppendChild(add);
-                }
-                add.SetAttribute("value", pairs[i + 1]);
-            }
-            doc.Save(file);
+            XmlElement add = doc.CreateElement("add");
+            add.SetAttribute("key", pairs[i]);
+            add.SetAttribute("value", pairs[i + 1]);
+            appSettings.AppendChild(add);
         }
-        ConfigurationManager.RefreshSection("appSettings");
-    }
-
-    static int FreePort()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
+        string changed = Root + Guid.NewGuid().ToString("N") + ".config";
+        doc.Save(changed);
+        AppDomainSetup setup = new AppDomainSetup();
+        setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+        setup.ConfigurationFile = changed;
+        AppDomain domain = AppDomain.CreateDomain(changed, null, setup);
+        return (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
     }
 
     /// <summary>
