@@ -16,9 +16,11 @@ if [ -n "$missing" ]; then
 fi
 
 gcc -shared -fPIC -O2 -o stubs/olbeng/libOlbEng.so stubs/olbeng/olbeng.c
+gcc -shared -fPIC -O2 -o stubs/user32/libuser32.so stubs/user32/user32.c -lX11
 mcs -nologo -out:stubs/wsvc/WsvcStub.exe stubs/wsvc/WsvcStub.cs -r:System.Xml
 
 export MONO_IOMAP=all
 dotnet build tests -nologo -v q
 dotnet build examples/Example -nologo -v q
-dotnet test tests --no-build -nologo
+# The window test needs an X display: Xvfb.
+xvfb-run -a dotnet test tests --no-build -nologo
