@@ -23,4 +23,7 @@ export MONO_IOMAP=all
 dotnet build tests -nologo -v q
 dotnet build examples/Example -nologo -v q
 # The window test needs an X display: Xvfb.
-xvfb-run -a dotnet test tests --no-build -nologo
+log=$(mktemp)
+xvfb-run -a dotnet test tests --no-build -nologo | tee "$log"
+# The run's count as a plain closing line: "N passed, N failed".
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/\2 passed, \1 failed/p' "$log" | tail -n 1

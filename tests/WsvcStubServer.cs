@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
-using System.Threading;
 
 /// <summary>
 /// Starts the web-service stand-in (stubs/wsvc, copied beside the tests) on the tests' port of
@@ -25,36 +24,27 @@ public class WsvcStubServer : IDisposable
             Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WsvcStub.exe") + " " + TestSetup.Port + " " + dataFile + " " + StatsFile);
         start.UseShellExecute = false;
         process = Process.Start(start);
-        TestSetup.WaitUntil(delegate
-        {
-            try
-            {
-                new TcpClient("127.0.0.1", TestSetup.Port).Close();
-                return true;
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
-        });
+        TestSetup.WaitUntil(Listening);
     }
 
     public void Stop()
     {
         process.Kill();
         process.WaitForExit();
-        TestSetup.WaitUntil(delegate
+        TestSetup.WaitUntil(() => !Listening());
+    }
+
+    static bool Listening()
+    {
+        try
         {
-            try
-            {
-                new TcpClient("127.0.0.1", TestSetup.Port).Close();
-                return false;
-            }
-            catch (SocketException)
-            {
-                return true;
-            }
-        });
+            new TcpClient("127.0.0.1", TestSetup.Port).Close();
+            return true;
+        }
+        catch (SocketException)
+        {
+            return false;
+        }
     }
 
     public void Dispose()
