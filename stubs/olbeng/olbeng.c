@@ -436,17 +436,14 @@ static uint32_t copy_file(const char *from, const char *to, uint64_t total, uint
     return 0;
 }
 
-static uint32_t cancel_code(void)
+/* Polls the cancel callback once: nonzero when the run is to stop, with *rc set to how it ends
+ * (1: with success, any other code: aborted). */
+static int cancelled(uint32_t *rc)
 {
     uint32_t code = cancelCheck ? cancelCheck() : 0;
-    if (code == 1)
-        return 0;
-    return code ? ERR_CANCELLED : 0;
-}
-
-static int is_cancelled(void)
-{
-    return cancelCheck && cancelCheck() != 0;
+    if (code)
+        *rc = (code == 1) ? 0 : ERR_CANCELLED;
+    return code != 0;
 }
 
 /* The included files: each rule gives a file, a folder's tree, or a folder's tree limited to one
@@ -753,8 +750,7 @@ uint32_t RuleStat(uint64_t *fileCount, uint64_t *byteCount, uint64_t *deltaByteC
     index_load(setName);
     for (size_t i = 0; i < foundCount; i++) {
         Entry *e;
-        if (is_cancelled()) {
-            rc = cancel_code();
+        if (cancelled(&rc)) {
             break;
         }
         if (found[i].error)
@@ -790,8 +786,7 @@ uint32_t RunBackup(void)
         Found *f = &found[i];
         Entry *e;
         char *from = full_path(f->root, f->rel);
-        if (is_cancelled()) {
-            rc = cancel_code();
+        if (cancelled(&rc)) {
             free(from);
             break;
         }
@@ -985,8 +980,7 @@ static uint32_t restore_set(const char *set, const char *folder, int overwrite, 
         struct stat st;
         if (!all && !chosen(entries[i].id))
             continue;
-        if (is_cancelled()) {
-            rc = cancel_code();
+        if (cancelled(&rc)) {
             break;
         }
         snprintf(from, sizeof from, "%s/%lu", dataFolder, entries[i].id);
