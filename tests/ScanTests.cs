@@ -60,6 +60,15 @@ public class ScanTests
     }
 
     [Fact]
+    public void FileThatTwoRulesReachIsCountedOnce()
+    {
+        OlbEngine.RuleAdd(0, source + "docs\\*.doc");
+        Scan();
+        Assert.Equal(3ul, stats.FileCount);
+        Assert.Equal(3, stats.Files.Length);
+    }
+
+    [Fact]
     public void ScanAfterABackupCountsNoDelta()
     {
         using (Recorder recorder = new Recorder())

@@ -449,7 +449,7 @@ static int cancelled(uint32_t *rc)
 /* The included files: each rule gives a file, a folder's tree, or a folder's tree limited to one
  * extension ("folder\*.ext"). */
 typedef struct {
-    char *root, *rel;
+    char *root, *rel, *path; /* path: root and rel joined */
     struct stat st;
     int error; /* 0, or the Windows error of a file that cannot be read */
 } Found;
@@ -462,6 +462,7 @@ static void found_free(void)
     for (size_t i = 0; i < foundCount; i++) {
         free(found[i].root);
         free(found[i].rel);
+        free(found[i].path);
     }
     free(found);
     found = NULL;
@@ -474,15 +475,27 @@ static int ends_with_ext(const char *name, const char *ext)
     return n > e + 1 && name[n - e - 1] == '.' && strcasecmp(name + n - e, ext) == 0;
 }
 
+static char *full_path(const char *root, const char *rel)
+{
+    char *p = malloc(strlen(root) + strlen(rel) + 2);
+    sprintf(p, "%s/%s", strcmp(root, "/") ? root : "", rel);
+    return p;
+}
+
+/* Adds a file unless an earlier rule has reached the same full path. */
 static void found_add(const char *root, const char *rel, const char *full)
 {
+    char *path = full_path(root, rel);
     for (size_t i = 0; i < foundCount; i++)
-        if (strcmp(found[i].root, root) == 0 && strcmp(found[i].rel, rel) == 0)
+        if (strcmp(found[i].path, path) == 0) {
+            free(path);
             return;
+        }
     found = realloc(found, (foundCount + 1) * sizeof(Found));
     Found *f = &found[foundCount++];
     f->root = strdup(root);
     f->rel = strdup(rel);
+    f->path = path;
     f->error = 0;
     if (stat(full, &f->st) != 0 || access(full, R_OK) != 0)
         f->error = errno_code(errno);
@@ -582,13 +595,6 @@ static int is_new_or_changed(const Found *f, Entry **entry)
     *entry = index_find(f->root, f->rel);
     return *entry == NULL || (*entry)->size != (uint64_t)f->st.st_size ||
            (*entry)->mtime != (int64_t)f->st.st_mtime;
-}
-
-static char *full_path(const char *root, const char *rel)
-{
-    char *p = malloc(strlen(root) + strlen(rel) + 2);
-    sprintf(p, "%s/%s", strcmp(root, "/") ? root : "", rel);
-    return p;
 }
 
 static uint64_t to_filetime(int64_t t)
