@@ -746,11 +746,13 @@ namespace Velbeza.Shared
 
         public int SetCancel(int code)
         {
+            // The code is set first, so that a paused engine released below sees it.
+            int previous = Interlocked.Exchange(ref cancelCode, code);
             //Signal the pauseEvent just in case we are paused and need to cancel out.
             pauseEvent.Set();
             // Returns the previous code. The BackupPaused flag is left as it was even though the
             // event is now set.
-            return Interlocked.Exchange(ref cancelCode, code);
+            return previous;
         }
 
         public bool IsCancelSet()
