@@ -4,23 +4,40 @@ using System.Windows.Forms;
 using Velbeza.Shared.Native;
 using Xunit;
 
+/// <summary>
+/// A form that counts the SB_RESTORE_APP messages its WndProc receives.
+/// </summary>
+class RestoreCountingForm : Form
+{
+    public int Restores;
+
+    protected override void WndProc(ref Message m)
+    {
+        if (m.Msg == User32.SB_RESTORE_APP)
+        {
+            Interlocked.Increment(ref Restores);
+        }
+        base.WndProc(ref m);
+    }
+}
+
 public class WindowTests
 {
     [Fact]
-    public void RunningCopysWindowIsFoundByTitleAndActivated()
+    public void RunningCopysWindowIsFoundByTitleActivatedAndToldToRestore()
     {
-        Form target = null;
+        RestoreCountingForm target = null, other = null;
         int activated = 0;
         ManualResetEvent shown = new ManualResetEvent(false);
         Thread ui = new Thread(delegate()
         {
-            target = new Form();
+            target = new RestoreCountingForm();
             target.Text = "Velbeza Running Copy";
             target.Activated += delegate { Interlocked.Increment(ref activated); };
             // Another window comes up after it, as the newer copy's would.
             target.Shown += delegate
             {
-                Form other = new Form();
+                other = new RestoreCountingForm();
                 other.Text = "Other";
                 other.Show();
                 shown.Set();
@@ -38,9 +55,12 @@ public class WindowTests
             User32.ActivateExistingProcess("No Window Has This Title");
             Thread.Sleep(500);
             Assert.Equal(before, activated);
+            Assert.Equal(0, target.Restores + other.Restores);
 
             User32.ActivateExistingProcess("Velbeza Running Copy");
-            TestSetup.WaitUntil(() => activated > before);
+            TestSetup.WaitUntil(() => activated > before && target.Restores > 0);
+            Assert.Equal(1, target.Restores);
+            Assert.Equal(0, other.Restores);
             Assert.Equal(IntPtr.Zero, User32.GetSystemTrayHandle());
         }
         finally

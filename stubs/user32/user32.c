@@ -109,21 +109,29 @@ int32_t SetForegroundWindow(intptr_t handle)
     return 1;
 }
 
-/* Delivers the message to the window as a client message of type WM_USER_MESSAGE, with the
- * message, wParam and lParam as its data. X answers nothing, so the result is 0. */
+/* Delivers the message to the window's WndProc the way Mono's Windows Forms takes one from outside:
+ * a client message of type _SWF_PostMessageAtom sent to the top-level window, with the form's
+ * handle (the window's first child, or the window itself when it has none), the message, wParam
+ * and lParam as its data. X answers nothing, so the result is 0. */
 intptr_t SendMessage(intptr_t handle, uint32_t message, intptr_t wParam, intptr_t lParam)
 {
+    Window root, parent, *children = NULL;
+    unsigned int count = 0;
     if (!open_display())
         return 0;
     XEvent event;
     memset(&event, 0, sizeof event);
     event.xclient.type = ClientMessage;
     event.xclient.window = (Window)handle;
-    event.xclient.message_type = XInternAtom(display, "WM_USER_MESSAGE", False);
+    event.xclient.message_type = XInternAtom(display, "_SWF_PostMessageAtom", False);
     event.xclient.format = 32;
-    event.xclient.data.l[0] = (long)message;
-    event.xclient.data.l[1] = (long)wParam;
-    event.xclient.data.l[2] = (long)lParam;
+    XQueryTree(display, (Window)handle, &root, &parent, &children, &count);
+    event.xclient.data.l[0] = count > 0 ? (long)children[0] : (long)handle;
+    event.xclient.data.l[1] = (long)message;
+    event.xclient.data.l[2] = (long)wParam;
+    event.xclient.data.l[3] = (long)lParam;
+    if (children)
+        XFree(children);
     XSendEvent(display, (Window)handle, False, NoEventMask, &event);
     XFlush(display);
     return 0;
