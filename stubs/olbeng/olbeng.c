@@ -483,7 +483,7 @@ static char *full_path(const char *root, const char *rel)
 }
 
 /* Adds a file unless an earlier rule has reached the same full path. */
-static void found_add(const char *root, const char *rel, const char *full)
+static void found_add(const char *root, const char *rel)
 {
     char *path = full_path(root, rel);
     for (size_t i = 0; i < foundCount; i++)
@@ -497,7 +497,7 @@ static void found_add(const char *root, const char *rel, const char *full)
     f->rel = strdup(rel);
     f->path = path;
     f->error = 0;
-    if (stat(full, &f->st) != 0 || access(full, R_OK) != 0)
+    if (stat(path, &f->st) != 0 || access(path, R_OK) != 0)
         f->error = errno_code(errno);
 }
 
@@ -527,7 +527,7 @@ static void walk(const char *root, const char *rel, const char *ext)
         if (S_ISDIR(st.st_mode))
             walk(root, childRel, ext);
         else if (!ext || ends_with_ext(de->d_name, ext))
-            found_add(root, childRel, full);
+            found_add(root, childRel);
     }
     closedir(d);
 }
@@ -559,7 +559,7 @@ static void find_included_files(void)
             if (!slash)
                 continue;
             *slash = 0;
-            found_add(path[0] ? path : "/", slash + 1, rules[i].path);
+            found_add(path[0] ? path : "/", slash + 1);
         }
     }
     qsort(found, foundCount, sizeof(Found), compare_found);
@@ -568,12 +568,11 @@ static void find_included_files(void)
 /* Reports a file through the scan callback: its folder with backslashes and a trailing one. */
 static uint32_t report_scan(const Found *f, uint64_t delta)
 {
-    char dir[16800], full[16800];
+    char dir[16800];
     if (!scanCallback)
         return 0;
-    snprintf(full, sizeof full, "%s/%s", strcmp(f->root, "/") ? f->root : "", f->rel);
-    char *slash = strrchr(full, '/');
-    snprintf(dir, sizeof dir, "%.*s/", (int)(slash - full), full);
+    char *slash = strrchr(f->path, '/');
+    snprintf(dir, sizeof dir, "%.*s/", (int)(slash - f->path), f->path);
     wchar16 *wdir = to_utf16(dir, 1), *wfile = to_utf16(slash + 1, 0);
     uint32_t rc = scanCallback(SCAN_REASON_FILE, wdir, wfile, (uint64_t)f->st.st_size, (int64_t)delta);
     free(wdir);
@@ -791,14 +790,10 @@ uint32_t RunBackup(void)
     for (size_t i = 0; i < foundCount; i++) {
         Found *f = &found[i];
         Entry *e;
-        char *from = full_path(f->root, f->rel);
-        if (cancelled(&rc)) {
-            free(from);
+        if (cancelled(&rc))
             break;
-        }
         if (f->error) {
-            report_failed(from, f->error);
-            free(from);
+            report_failed(f->path, f->error);
             continue;
         }
         int changed = is_new_or_changed(f, &e);
@@ -807,9 +802,9 @@ uint32_t RunBackup(void)
             char to[8500];
             uint64_t id = e ? e->id : entryCount + 1;
             snprintf(to, sizeof to, "%s/%lu", dataFolder, id);
-            uint32_t err = copy_file(from, to, total, &done);
+            uint32_t err = copy_file(f->path, to, total, &done);
             if (err) {
-                report_failed(from, err);
+                report_failed(f->path, err);
             } else {
                 if (!e) {
                     e = index_add();
@@ -824,7 +819,6 @@ uint32_t RunBackup(void)
                 e->backupTime = time(NULL);
             }
         }
-        free(from);
     }
     index_save(setName);
     return rc;
