@@ -708,19 +708,14 @@ uint32_t RuleAdd(int32_t type, const wchar16 *path)
 {
     if (!path || !appDataPath[0])
         return path ? ERR_NOT_INITIALISED : ERR_BAD_PARAM;
-    char *p = to_utf8(path, 1);
-    size_t n = strlen(p);
-    while (n > 1 && p[n - 1] == '/')
-        p[--n] = 0;
-    for (size_t i = 0; i < ruleCount; i++) {
-        if (rules[i].type == type && strcmp(rules[i].path, p) == 0) {
-            free(p);
+    char p[8192];
+    copy_path(p, sizeof p, path);
+    for (size_t i = 0; i < ruleCount; i++)
+        if (rules[i].type == type && strcmp(rules[i].path, p) == 0)
             return 0;
-        }
-    }
     rules = realloc(rules, (ruleCount + 1) * sizeof(Rule));
     rules[ruleCount].type = type;
-    rules[ruleCount++].path = p;
+    rules[ruleCount++].path = strdup(p);
     rules_save();
     return 0;
 }
