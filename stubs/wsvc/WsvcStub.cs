@@ -129,14 +129,8 @@ namespace Velbeza.Stubs
 
         static string Text(XmlElement parent, string name)
         {
-            foreach (XmlNode node in parent.ChildNodes)
-            {
-                if (node.LocalName == name)
-                {
-                    return node.InnerText;
-                }
-            }
-            return "";
+            XmlElement child = Child(parent, name);
+            return (child == null) ? "" : child.InnerText;
         }
 
         static XmlElement Child(XmlElement parent, string name)
