@@ -137,7 +137,8 @@ namespace Velbeza.Stubs
         {
             foreach (XmlNode node in parent.ChildNodes)
             {
-                if (node.LocalName == name)
+                // A field in another namespace is not the service's, so it is not read.
+                if (node.LocalName == name && node.NamespaceURI == Ns)
                 {
                     return (XmlElement)node;
                 }

@@ -7,7 +7,7 @@ namespace Velbeza.Shared.com.backup.wsvcsolvimex
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://solvimex.backup.com/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsvc.example/")]
     public class ChangePasswordRequest {
         
         private AuthPackage authPackageField;
