@@ -545,25 +545,25 @@ namespace Velbeza.Shared
         }
 
         /// <summary>
-        /// True only when none of these markers appears anywhere in the text. A null argument
-        /// throws.
+        /// True only when none of these markers appears anywhere in the text, in any letter case.
+        /// A null argument throws.
         /// </summary>
         public static bool CheckDangerTags(string strText)
         {
             bool passed = false;
-            if (strText.LastIndexOf("<script") >= 0)
+            if (strText.LastIndexOf("<script", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 passed = false;
             }
-            else if (strText.LastIndexOf("<object") >= 0)
+            else if (strText.LastIndexOf("<object", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 passed = false;
             }
-            else if (strText.LastIndexOf("<embed") >= 0)
+            else if (strText.LastIndexOf("<embed", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 passed = false;
             }
-            else if (strText.LastIndexOf("<iframe") >= 0)
+            else if (strText.LastIndexOf("<iframe", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 passed = false;
             }

@@ -49,6 +49,7 @@ public class UtilityTests
         Assert.False(BackupUtils.IsEmail(null));
         Assert.True(BackupUtils.CheckDangerTags("plain <b>text</b>"));
         Assert.False(BackupUtils.CheckDangerTags("a <script>x</script>"));
+        Assert.False(BackupUtils.CheckDangerTags("a <SCRIPT>x</SCRIPT>"));
         Assert.False(BackupUtils.CheckDangerTags("<% x %>"));
         Assert.Equal("cba", BackupUtils.Reverse("abc"));
 
