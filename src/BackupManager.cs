@@ -336,14 +336,18 @@ namespace Velbeza.Shared
             }
             else
             {
-                // Explicit clock times keep only the hour and drop any minutes. An unparsable time
-                // leaves hour 0.
+                // Explicit clock times keep only the hour and drop any minutes. An unparsable or
+                // missing time leaves hour 0.
                 try
                 {
                     DateTime dt = DateTime.Parse(scheduleOpts.Time);
                     scheduledStartHour = dt.Hour;
                 }
                 catch (FormatException)
+                {
+                    //Do nothing
+                }
+                catch (ArgumentNullException)
                 {
                     //Do nothing
                 }

@@ -65,6 +65,10 @@ public class ScheduleTests
         DateTime monthly = manager.CalculateNextScheduledBackupTime(new ScheduleOptions(true, "Monthly", null, today.Day, "1:00AM"));
         Assert.Equal(today.AddMonths(1).AddHours(1), monthly);
 
+        // A missing time is hour 0.
+        daily = manager.CalculateNextScheduledBackupTime(new ScheduleOptions(true, "Daily", null, 1, null));
+        Assert.Equal(today.AddDays(1), daily);
+
         // A named period later today gets random minutes inside its four hours.
         DateTime evening = manager.CalculateNextScheduledBackupTime(new ScheduleOptions(true, "Daily", null, 1, "Evening"));
         Assert.InRange(evening, today.AddHours(16), today.AddHours(20));
