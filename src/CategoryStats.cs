@@ -156,6 +156,10 @@ namespace Velbeza.Shared
 
             // WaitAll accepts at most 64 handles, so more than 64 categories makes it throw.
             WaitHandle.WaitAll(waitHandles.ToArray());
+            foreach (WaitHandle handle in waitHandles)
+            {
+                handle.Close();
+            }
 
             // Set before OnScanCompleted is raised, so handlers already see HasScanned as true.
             hasScanned = true;
@@ -170,10 +174,18 @@ namespace Velbeza.Shared
         {
             CategoryWithEvent catWithEvent = state as CategoryWithEvent;
 
-            // Async process the rules one by one
-            foreach (CategoryRule rule in catWithEvent.Category.Rules)
+            // Async process the rules one by one. An error, such as one thrown by an
+            // OnStatsUpdated handler, ends this category's scan, which still reports itself done.
+            try
             {
-                GetDirStats(rule, rule.Directory);
+                foreach (CategoryRule rule in catWithEvent.Category.Rules)
+                {
+                    GetDirStats(rule, rule.Directory);
+                }
+            }
+            catch (Exception e)
+            {
+                SysUtils.EventLogger("Category scan error: " + e.ToString());
             }
 
             // Tells ScanThread that this category is finished.
@@ -196,8 +208,9 @@ namespace Velbeza.Shared
                 }
             }
 
-            // A folder that vanished, is denied, or has too long a path is skipped silently. An
-            // error while adding a file also drops the rest of that folder's files.
+            // A folder that vanished, is denied, has too long a path or fails to read (a device
+            // that is not ready) is skipped silently. An error while adding a file also drops the
+            // rest of that folder's files.
             try
             {
                 // Depth first: all subfolders are scanned before the files of this folder.
@@ -232,6 +245,9 @@ namespace Velbeza.Shared
             {
             }
             catch (PathTooLongException)
+            {
+            }
+            catch (IOException)
             {
             }
         }

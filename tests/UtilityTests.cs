@@ -38,6 +38,16 @@ public class UtilityTests
         // The temp folder is excluded, so its notes.txt is not counted.
         Assert.Equal(1, stat["Documents"].FileCount);
         Assert.Equal(7, stat["Documents"].ByteCount);
+
+        // A handler that throws ends its category's scan, and the scan still completes.
+        CategoryStat failing = new CategoryStat();
+        failing.AddFileType("Pictures", tree, "jpg");
+        failing.OnStatsUpdated += delegate(object sender, StatsUpdatedEventArgs e) { throw new InvalidOperationException(); };
+        failing.OnScanCompleted += delegate(object sender, EventArgs e) { done.Set(); };
+        done.Reset();
+        failing.Scan();
+        Assert.True(done.WaitOne(30000));
+        Assert.Equal(1, failing["Pictures"].FileCount);
     }
 
     [Fact]
