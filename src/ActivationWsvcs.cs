@@ -414,7 +414,7 @@ namespace Velbeza.Shared
 				this.countries			= resp.Country;
 
 				//All countries are cool
-				if(this.countries.Length == 1)
+				if(this.countries != null && this.countries.Length == 1)
 					this.SelectedCountry = this.countries[0];
 
                 return (ErrorCode)resp.ReturnCode;
@@ -621,6 +621,7 @@ namespace Velbeza.Shared
 			catch(Exception e)
 			{
 				SysUtils.EventLogger("Web Service Error: " + e.ToString());
+                returnString = WsvcStrings.UNEXPECTED_ERROR_OCCURRED;
 				return ErrorCode.UNEXPECTED_ERROR_OCCURRED;
 			}
 		}
@@ -662,6 +663,7 @@ namespace Velbeza.Shared
 			catch(Exception e)
 			{
 				SysUtils.EventLogger("Web Service Error: " + e.ToString());
+                returnString = WsvcStrings.UNEXPECTED_ERROR_OCCURRED;
 				return ErrorCode.UNEXPECTED_ERROR_OCCURRED;
 			}
 		}
