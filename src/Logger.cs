@@ -38,11 +38,12 @@ namespace Velbeza.Shared
                     if (LogLevel.Equals("debug", StringComparison.InvariantCultureIgnoreCase))
                     {
                         string logFileName = Config.AppDataPath + "ClientLog.txt";
-                        StreamWriter fw = new StreamWriter(logFileName, true); // append
-
-                        fw.WriteLine(dateStamp() + msg);
-                        fw.Flush();
-                        fw.Close();
+                        using (StreamWriter fw = new StreamWriter(logFileName, true)) // append
+                        {
+                            fw.WriteLine(dateStamp() + msg);
+                            fw.Flush();
+                            fw.Close();
+                        }
                     }
                 }
             }
