@@ -103,8 +103,8 @@ namespace Velbeza.Shared {
 
         /// <summary>
         /// Matches startTime against the stored text exactly, so callers must pass the string
-        /// WriteToXml wrote. Returns null when the file is missing, the event has no failed files,
-        /// or an error code cannot be parsed.
+        /// WriteToXml wrote. Returns null when the file is missing or holds no event, the event
+        /// has no failed files, or an error code cannot be parsed.
         /// </summary>
         public string GetFailedFileString(string startTime)
         {
@@ -123,6 +123,10 @@ namespace Velbeza.Shared {
             }
 
             XmlNode root = this.xmlDoc.DocumentElement;
+            if (!root.HasChildNodes)
+            {
+                return null;
+            }
             XmlNodeList child = root.ChildNodes[0].ChildNodes;
 
             //Grab the near backup node using his index
