@@ -146,12 +146,12 @@ namespace Velbeza.Shared
                     return "us";
                 }
                 object obj = regKey.GetValue("Locale");
+                regKey.Close();
                 if (obj == null)
                 {
                     return "us";
                 }
-                string locale = regKey.GetValue("Locale").ToString();
-                regKey.Close();
+                string locale = obj.ToString();
                 return locale;
             }
             catch
@@ -175,12 +175,12 @@ namespace Velbeza.Shared
                     return 14;
                 }
                 object obj = regKey.GetValue("RDelay");
+                regKey.Close();
                 if (obj == null)
                 {
                     return 14;
                 }
-                int days = Convert.ToInt32(regKey.GetValue("RDelay"));
-                regKey.Close();
+                int days = Convert.ToInt32(obj);
                 return days;
             }
             catch
@@ -203,12 +203,12 @@ namespace Velbeza.Shared
                     return 14;
                 }
                 object obj = regKey.GetValue("RInterval");
+                regKey.Close();
                 if (obj == null)
                 {
                     return 14;
                 }
-                int days = Convert.ToInt32(regKey.GetValue("RInterval"));
-                regKey.Close();
+                int days = Convert.ToInt32(obj);
                 return days;
             }
             catch
@@ -231,12 +231,12 @@ namespace Velbeza.Shared
                     return -1;
                 }
                 object obj = regKey.GetValue("Upsell");
+                regKey.Close();
                 if (obj == null)
                 {
                     return -1;
                 }
-                int days = Convert.ToInt32(regKey.GetValue("Upsell"));
-                regKey.Close();
+                int days = Convert.ToInt32(obj);
                 return days;
             }
             catch
@@ -260,12 +260,12 @@ namespace Velbeza.Shared
                     return "";
                 }
                 object obj = regKey.GetValue("DSOE");
+                regKey.Close();
                 if (obj == null)
                 {
                     return "";
                 }
-                string encodedPackage = regKey.GetValue("DSOE").ToString();
-                regKey.Close();
+                string encodedPackage = obj.ToString();
                 return encodedPackage;
             }
             catch
