@@ -1120,12 +1120,13 @@ namespace Velbeza.Shared
             accountEvent.startTime = DateTime.Now;
             backupStartTime = DateTime.Now;
 
-            //This is an important reset - keep it!
-            newOrChangedFileCount = 0;
-
             //Suspend thread until this event is signalled.
             //This event only gets signalled when the Scan is not running.
             scanEvent.WaitOne();
+
+            //This is an important reset - keep it! It comes after the wait, so the callbacks of a
+            //scan still ending are not counted for this backup.
+            newOrChangedFileCount = 0;
 
             //Set the cancel flag to 0
             SetCancel(0);
