@@ -1238,6 +1238,10 @@ namespace Velbeza.Shared
             //Set the cancel flag to 0
             SetCancel(0);
 
+            //Hold back any backup or restore until the scan is finished. This is done before the
+            //thread starts, so a backup asked for at once still waits for the scan.
+            scanEvent.Reset();
+
             // The cancel code is cleared before the thread starts, so a leftover cancel does not
             // end the scan at once.
             scanThread = new Thread(ScanThread);
@@ -1249,9 +1253,6 @@ namespace Velbeza.Shared
 
         private void ScanThread()
         {
-            //Hold back any backup or restore until the scan is finished.
-            scanEvent.Reset();
-
             // scanEvent stays reset for the whole scan, including the OnScanCompleted handlers. A
             // waiting backup or restore therefore starts only after they return.
             if (OnScanStarted != null)
