@@ -1380,8 +1380,8 @@ namespace Velbeza.Shared
             RecordStats(returnCode, "Restore");
             if (OnComplete != null)
             {
-                // The restore message is looked up with the raw return code.
-                string errMsgString = BuEngError.GetString(returnCode);
+                // As for a backup, BUENG_ERROR is combined with the code only to look up the message.
+                string errMsgString = BuEngError.GetString((uint)BackupManagerErrors.BUENG_ERROR | returnCode);
                 OnComplete(returnCode, errMsgString, BackupType.Restore,0);
 
                 accountEvent.failedFileInfo = failedFileInfo;
