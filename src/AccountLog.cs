@@ -85,15 +85,15 @@ namespace Velbeza.Shared {
                 failedFilesElement.AppendChild(newFailedFilenameElement);
             });
             //Add new 'event' node with all its subnodes.
-            root.PrependChild((XmlNode)eventElement);
-            eventElement.AppendChild((XmlNode)startElement);
-            eventElement.AppendChild((XmlNode)finishElement);
-            eventElement.AppendChild((XmlNode)typeElement);
-            eventElement.AppendChild((XmlNode)errorCodeElement);
-            eventElement.AppendChild((XmlNode)changedFileCountElement);
-            eventElement.AppendChild((XmlNode)totalFileCountElement);
-            eventElement.AppendChild((XmlNode)failedFileCountElement);
-            eventElement.AppendChild((XmlNode)failedFilesElement);
+            root.PrependChild(eventElement);
+            eventElement.AppendChild(startElement);
+            eventElement.AppendChild(finishElement);
+            eventElement.AppendChild(typeElement);
+            eventElement.AppendChild(errorCodeElement);
+            eventElement.AppendChild(changedFileCountElement);
+            eventElement.AppendChild(totalFileCountElement);
+            eventElement.AppendChild(failedFileCountElement);
+            eventElement.AppendChild(failedFilesElement);
 
             //Save changes
             try {

@@ -1145,7 +1145,7 @@ namespace Velbeza.Shared
             // BUENG_ERROR is combined with the code only to look up the message. returnCode itself
             // stays the raw engine value.
             uint modifiedErrorCode = (uint)BackupManagerErrors.BUENG_ERROR | returnCode;
-            string errMsgString = BuEngError.GetString((uint)modifiedErrorCode);
+            string errMsgString = BuEngError.GetString(modifiedErrorCode);
 
             DateTime now = DateTime.Now;
             // LastBackup is written for every attempt. LastSuccessfulBackup and its counts are

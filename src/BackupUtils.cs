@@ -393,7 +393,7 @@ namespace Velbeza.Shared
             // iterate over all nodes in xml doc to populate file types
             foreach (XmlNode node in root.ChildNodes)
             {
-                if (node.Attributes["checked"].Value.ToString() == "true")
+                if (node.Attributes["checked"].Value == "true")
                 {
                     check = true;
                 }

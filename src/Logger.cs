@@ -19,7 +19,7 @@ namespace Velbeza.Shared
         public static string dateStamp()
         {
             DateTime nowTime = DateTime.Now;
-            return nowTime.ToShortDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() + ": ";
+            return nowTime.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": ";
         }
 
 
