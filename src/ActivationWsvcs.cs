@@ -342,7 +342,7 @@ namespace Velbeza.Shared
 
 				// If the user is registering, the culture url will give us the correct url.
 				try {
-					Uri myUri = new Uri(resp.Culture.WSVCURL);
+					new Uri(resp.Culture.WSVCURL);
 					svc.Url = resp.Culture.WSVCURL;
 				} catch {
 					// Url is no good don't use it

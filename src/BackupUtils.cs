@@ -22,13 +22,10 @@ namespace Velbeza.Shared
         /// </summary>
         public static byte[] Md5AsByteArray(string str)
         {
-            byte[] pwdata;
-            byte[] rst;
-            MD5 cmd5 = new MD5CryptoServiceProvider();
-            pwdata = System.Text.Encoding.Default.GetBytes(str);
-            rst = cmd5.ComputeHash(pwdata);
+            MD5 md5 = new MD5CryptoServiceProvider();
+            byte[] pwdata = System.Text.Encoding.Default.GetBytes(str);
 
-            return rst;
+            return md5.ComputeHash(pwdata);
         }
 
         public static string Md5AsString(string str)
@@ -78,8 +75,7 @@ namespace Velbeza.Shared
 
             try
             {
-                Process process =
-                    Process.Start(Path.Combine(Config.ModulePath, Config.UpdaterExe), strParam);
+                Process.Start(Path.Combine(Config.ModulePath, Config.UpdaterExe), strParam);
             }
             catch
             {
@@ -151,8 +147,7 @@ namespace Velbeza.Shared
                 {
                     return "us";
                 }
-                string locale = obj.ToString();
-                return locale;
+                return obj.ToString();
             }
             catch
             {
@@ -180,8 +175,7 @@ namespace Velbeza.Shared
                 {
                     return 14;
                 }
-                int days = Convert.ToInt32(obj);
-                return days;
+                return Convert.ToInt32(obj);
             }
             catch
             {
@@ -208,8 +202,7 @@ namespace Velbeza.Shared
                 {
                     return 14;
                 }
-                int days = Convert.ToInt32(obj);
-                return days;
+                return Convert.ToInt32(obj);
             }
             catch
             {
@@ -236,8 +229,7 @@ namespace Velbeza.Shared
                 {
                     return -1;
                 }
-                int days = Convert.ToInt32(obj);
-                return days;
+                return Convert.ToInt32(obj);
             }
             catch
             {
@@ -265,8 +257,7 @@ namespace Velbeza.Shared
                 {
                     return "";
                 }
-                string encodedPackage = obj.ToString();
-                return encodedPackage;
+                return obj.ToString();
             }
             catch
             {
@@ -321,10 +312,8 @@ namespace Velbeza.Shared
         /// </summary>
         public static string TacoEncode(string str)
         {
-            byte[] encodedBytes = new byte[str.Length];
-            encodedBytes = System.Text.Encoding.UTF8.GetBytes(str);
-            string returncValue = Convert.ToBase64String(encodedBytes);
-            return Reverse(returncValue);
+            byte[] encodedBytes = System.Text.Encoding.UTF8.GetBytes(str);
+            return Reverse(Convert.ToBase64String(encodedBytes));
         }
 
         /// <summary>
@@ -353,14 +342,12 @@ namespace Velbeza.Shared
             // With nothing processed yet the rate is 0, so 96000 bytes per second is used instead.
             double secondsRemaining = (totalBytes - bytesProcessed) / (bytesPerSecond > 0 ? bytesPerSecond : 96000);
             // Fractional seconds are dropped.
-            TimeSpan timeRemaining = new TimeSpan(0, 0, (int)secondsRemaining);
-            return timeRemaining;
+            return new TimeSpan(0, 0, (int)secondsRemaining);
         }
 
         public static TimeSpan CalcTimeElapsed(DateTime startTime, DateTime finishTime)
         {
-            TimeSpan timeElapsed = finishTime - startTime;
-            return timeElapsed;
+            return finishTime - startTime;
         }
 
         /// <summary>

@@ -1046,9 +1046,7 @@ namespace Velbeza.Shared
 				// system message for the code, so this text follows the Windows display language,
 				// not the product's resource table. The exception is only built to read its
 				// message and is never thrown.
-				Win32Exception W32 = new Win32Exception((int)code);
-
-				return W32.Message;
+				return new Win32Exception((int)code).Message;
 			}
 
 			else
@@ -1097,8 +1095,7 @@ namespace Velbeza.Shared
 				// a label shown to a user no longer names the table entry behind it. Example:
 				// UI_TreeError is 0x20000fa0, which gives "BuEng_4000".
 				uint delta = code - NonMicrosoftBit;
-				string key = "BuEng_" + delta.ToString();
-				return key;
+				return "BuEng_" + delta.ToString();
 			}
 		}
 	}

@@ -219,8 +219,7 @@ namespace Velbeza.Shared
 		/// </summary>
 		public static uint AcctLogin(string username, string password)
 		{
-			uint result = AccountLogin(username, password);
-			return result;
+			return AccountLogin(username, password);
 		}
 
 		public override int GetHashCode()
