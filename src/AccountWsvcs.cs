@@ -23,10 +23,10 @@ namespace Velbeza.Shared
         /// <returns></returns>
         public static int ChangePassword(string oldPassword, string newPassword)
         {
-            Service _us = new Service();
+            Service svc = new Service();
             ChangePasswordRequest request = new ChangePasswordRequest();
             //find our url
-            _us.Url = Config.WsvcUrl;
+            svc.Url = Config.WsvcUrl;
             request.Lang = Shared.SysUtils.CurrentCultureInfo();
             //populate the request object
             request.ServiceID = Convert.ToInt32(Velbeza.Shared.Config.GetAccountId());
@@ -44,7 +44,7 @@ namespace Velbeza.Shared
             ChangePasswordResponse resp;
             try
             {
-                resp = _us.ChangePassword(request);
+                resp = svc.ChangePassword(request);
             }
             catch (Exception)
             {
@@ -56,8 +56,8 @@ namespace Velbeza.Shared
 
         public Int32 GetLinks()
         {
-            Service _us = new Service();
-            _us.Url = Config.WsvcUrl;
+            Service svc = new Service();
+            svc.Url = Config.WsvcUrl;
 
             GetLinksRequest request = new GetLinksRequest();
             request.CCode = Shared.SysUtils.CurrentRegionInfo();
@@ -70,7 +70,7 @@ namespace Velbeza.Shared
             GetLinksResponse resp = new GetLinksResponse();
             try
             {
-                resp = _us.GetLinks(request);
+                resp = svc.GetLinks(request);
 
                 if (resp.ReturnCode == 0)
                 {

@@ -307,7 +307,7 @@ namespace Velbeza.Shared
         private DateTime CalculateNextScheduledBackupFromLast( ScheduleOptions scheduleOpts, DateTime lastScheduledBackup )
         {
             int scheduledStartHour = 0;
-            bool backupTimeIsApproximate = false;
+            bool backupTimeIsExact = false;
 
             //Convert string representation to number hours.
             if (scheduleOpts.Time == "Early Morning")
@@ -353,7 +353,7 @@ namespace Velbeza.Shared
                 }
                 // Clock times are flagged here, which stops the random minutes from being added
                 // below, so only the named periods get them.
-                backupTimeIsApproximate = true;
+                backupTimeIsExact = true;
             }
 
             DateTime nowTime = DateTime.Now;
@@ -383,7 +383,7 @@ namespace Velbeza.Shared
                     solution = solution.AddDays(1.0);
                 }
 
-                if (!backupTimeIsApproximate)
+                if (!backupTimeIsExact)
                 {
                     //If backup was originally approximate to a general period then
                     //add some random minutes to spread loading on server.
@@ -450,7 +450,7 @@ namespace Velbeza.Shared
                     solution = solution.AddDays(7.0);
                 }
 
-                if( !backupTimeIsApproximate )
+                if( !backupTimeIsExact )
                 {
                     //If backup was originally approximate to a general period then
                     //add some random minutes to spread loading on server.
@@ -503,7 +503,7 @@ namespace Velbeza.Shared
                     solution = solution.AddMonths(1);
                 }
 
-                if (!backupTimeIsApproximate)
+                if (!backupTimeIsExact)
                 {
                     //If backup was originally approximate to a general period then
                     //add some random minutes to spread loading on server.

@@ -98,10 +98,10 @@ namespace Velbeza.Shared
                 // times return different strings.
                 if (o != null)
                 {
-                    string line = o.ToString();
-                    if (line != "")
+                    string spoofedServiceTag = o.ToString();
+                    if (spoofedServiceTag != "")
                     {
-                        return line + DateTime.Now.ToString();
+                        return spoofedServiceTag + DateTime.Now.ToString();
                     }
                 }
 
@@ -523,8 +523,8 @@ namespace Velbeza.Shared
                 return false;
             }
             string pattern = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
-            Regex pattenRegex = new Regex(pattern);
-            if (pattenRegex.IsMatch(inputEmail))
+            Regex patternRegex = new Regex(pattern);
+            if (patternRegex.IsMatch(inputEmail))
             {
                 return true;
             }

@@ -33,9 +33,9 @@ namespace Velbeza.Shared
                 object o = ConfigurationSettings.AppSettings["LogLevel"];
                 if (o != null)
                 {
-                    String LogLevel = o.ToString();
+                    String logLevel = o.ToString();
 
-                    if (LogLevel.Equals("debug", StringComparison.InvariantCultureIgnoreCase))
+                    if (logLevel.Equals("debug", StringComparison.InvariantCultureIgnoreCase))
                     {
                         string logFileName = Config.AppDataPath + "ClientLog.txt";
                         using (StreamWriter fw = new StreamWriter(logFileName, true)) // append

@@ -162,8 +162,8 @@ namespace Velbeza.Shared
 
                 // This is plain concatenation, so the path is only complete when the directory
                 // string ends with a backslash.
-                String afile = curDir + file;
-                this.files.Add(afile);
+                String filePath = curDir + file;
+                this.files.Add(filePath);
                 mutex.ReleaseMutex();
 
                 // custom becomes true once the file matches any category. The test is a
