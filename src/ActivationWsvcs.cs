@@ -306,7 +306,7 @@ namespace Velbeza.Shared
                     // Assume the server code for this locale, should always be valid card for EMEA
 				    req.Locale = BackupUtils.GetLocale();
 
-                req.UserTypeID = 1;
+                req.UserTypeID = (int)UserType.Consumer;
 			    req.ServiceID = Config.GetAccountIdInt();
 			
 			    //Unregistered machines do not have a DSOE selected package id,

@@ -14,7 +14,7 @@ namespace Velbeza.Shared.Native
         /// Private message, one above WM_USER, sent to the running copy's window to ask it to
         /// restore itself.
         /// </summary>
-        public const int SB_RESTORE_APP = 1025;
+        public const int SB_RESTORE_APP = WM_USER + 1;
 
         [DllImport("user32.dll", EntryPoint="SetForegroundWindow")]
         public static extern bool SetForegroundWindow(IntPtr handle);
