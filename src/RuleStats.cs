@@ -260,11 +260,10 @@ namespace Velbeza.Shared
                 this.fileCount++;
                 this.byteCount += byteCount;
                 this.deltaByteCount += (ulong)deltaByteCount;
-                {
-                    // Raised once per reported file, carrying the running totals.
-                    if (OnScanStatsUpdated != null)
-                        OnScanStatsUpdated(this, new ScanStatsUpdatedEventArgs(this.fileCount, this.byteCount, this.deltaByteCount));
-                }
+
+                // Raised once per reported file, carrying the running totals.
+                if (OnScanStatsUpdated != null)
+                    OnScanStatsUpdated(this, new ScanStatsUpdatedEventArgs(this.fileCount, this.byteCount, this.deltaByteCount));
             }
 
             return 0;
