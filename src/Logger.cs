@@ -41,8 +41,6 @@ namespace Velbeza.Shared
                         using (StreamWriter fw = new StreamWriter(logFileName, true)) // append
                         {
                             fw.WriteLine(dateStamp() + msg);
-                            fw.Flush();
-                            fw.Close();
                         }
                     }
                 }
